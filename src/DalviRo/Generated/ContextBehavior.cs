@@ -1,0 +1,28 @@
+using Autofac;
+using Microsoft.AspNetCore.Http;
+using System.Linq;
+
+namespace DalviRo.Generated
+{
+    class ContextBehavior : ClientContextProviderBehavior
+    {
+        private readonly ILifetimeScope _scope;
+
+        public ContextBehavior(ILifetimeScope scope)
+        {
+            _scope = scope;
+        }
+
+        public override string FieldHeaderName => ServiceHeaderNames.HeaderName;
+
+        protected override string GenerateValue()
+        {
+            using var scope = _scope.BeginLifetimeScope();
+
+            var httpContextAccessor = scope.Resolve<IHttpContextAccessor>();
+            var claim = httpContextAccessor.HttpContext.User.Claims.FirstOrDefault(x => x.Type == @"http://schemas.xmlsoap.org/ws/2005/05/identity/claims/sid");
+
+            return claim?.Value;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace DalviRo.Models
+{
+    public class BaseFilterDto
+    {
+        public BaseFilterDto()
+        {
+            Start = default;
+            End = default;
+        }
+
+        public DateTime? Start { get; set; }
+
+        public DateTime? End { get; set; }
+    }
+
+    public class SessionsFilterDto : BaseFilterDto
+    {
+        public int? Count { get; set; }
+
+        public int? AfterSessionId { get; set; }
+    }
+}

@@ -1,0 +1,97 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Security;
+using System.Security.Authentication;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Security;
+
+namespace DalviRo.Services
+{
+    [ExcludeFromCodeCoverage]
+    public static class ServiceUtils
+    {
+        public static NetTcpBinding CreateTcpBinding(TransferMode mode = TransferMode.Buffered, TcpClientCredentialType clientCredentialType = TcpClientCredentialType.None)
+        {
+            var endpointServiceBinding = new NetTcpBinding
+            {
+                MaxReceivedMessageSize = int.MaxValue,
+                MaxBufferSize = int.MaxValue,
+                MaxBufferPoolSize = 0,
+                ReaderQuotas =
+                {
+                    MaxArrayLength = int.MaxValue,
+                    MaxStringContentLength = int.MaxValue,
+                },
+                SendTimeout = new TimeSpan(0, 10, 0),
+                ReceiveTimeout = TimeSpan.MaxValue,
+                Security =
+                {
+                    Mode = SecurityMode.Transport,
+                    Transport = { ClientCredentialType = clientCredentialType, SslProtocols = SslProtocols.Tls12 }
+                },
+                TransferMode = mode
+            };
+
+            return endpointServiceBinding;
+        }
+
+        public static Binding CreateDuplexTcpBinding()
+        {
+            var tcpBinding = new NetTcpBinding()
+            {
+                MaxReceivedMessageSize = int.MaxValue,
+                MaxBufferPoolSize = 0,
+                MaxBufferSize = int.MaxValue,
+                ReaderQuotas =
+                {
+                    MaxArrayLength = int.MaxValue,
+                    MaxStringContentLength = int.MaxValue,
+                },
+                SendTimeout = new TimeSpan(0, 10, 0),
+                ReceiveTimeout = TimeSpan.MaxValue, ReliableSession =
+                {
+                    InactivityTimeout = TimeSpan.MaxValue,
+                    Enabled = true,
+                    Ordered = true
+                },
+
+                Security =
+                {
+                    Mode = SecurityMode.Transport,
+                    Transport = {SslProtocols = SslProtocols.Tls12, ClientCredentialType = TcpClientCredentialType.None},
+                }
+            };
+
+            var bindingElementCollection = tcpBinding.CreateBindingElements();
+            bindingElementCollection.Find<ReliableSessionBindingElement>().MaxPendingChannels = 255;
+
+            var binding = new CustomBinding(bindingElementCollection);
+            binding.SendTimeout = tcpBinding.SendTimeout;
+            binding.ReceiveTimeout = tcpBinding.ReceiveTimeout;
+
+            return binding;
+        }
+
+        public static EndpointAddress CreateEndpoint(string serviceUrl)
+        {
+            return new EndpointAddress(new Uri(serviceUrl), new DnsEndpointIdentity("ServerEndpoint"));
+        }
+
+        public static void SetupClientEndpoint(ServiceEndpoint endpoint)
+        {
+            foreach (var operation in endpoint.Contract.Operations)
+            {
+                var dataContractBehavior = operation.Behaviors.Find<DataContractSerializerOperationBehavior>();
+                if (dataContractBehavior != null)
+                {
+                    dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
+                }
+            }
+
+            var credentials = endpoint.EndpointBehaviors.OfType<ClientCredentials>().Single();
+            credentials.ServiceCertificate.Authentication.CertificateValidationMode = X509CertificateValidationMode.None;
+        }
+    }
+}
