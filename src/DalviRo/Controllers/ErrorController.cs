@@ -1,7 +1,6 @@
 using ExternalApiInterface;
 using Microsoft.AspNetCore.DataProtection;
 using Microsoft.AspNetCore.Mvc;
-using Shared.Utils;
 
 namespace DalviRo.Controllers;
 

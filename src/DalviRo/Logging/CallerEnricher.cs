@@ -24,6 +24,9 @@ namespace DalviRo.Logging
                 }
 
                 var method = frame.GetMethod();
+                // frames of the logging adapters between the program's ILogger and Serilog are not the caller
+                if (method?.DeclaringType?.Namespace is { } frameNamespace && (frameNamespace.StartsWith("Serilog") || frameNamespace.StartsWith("Microsoft.Extensions.Logging")))
+                    continue;
                 if (method?.DeclaringType?.Assembly != typeof(Log).Assembly)
                 {
                     var namespaceInitials = string.Join('.', method?.DeclaringType?.Namespace?.Split('.').Select(p => p.First()) ?? new List<char>());
