@@ -59,15 +59,15 @@ public class SessionProductivityTests(StandInFixture standIn)
 	}
 
 	[Theory]
-	[InlineData("Sellenix:MasterThumbprint", "0000", HttpStatusCode.Unauthorized)]
-	[InlineData("Sellenix:Password", "wrong-password", HttpStatusCode.Unauthorized)]
-	[InlineData("Sellenix:Password", null, HttpStatusCode.InternalServerError)]
-	public async Task FailedRefreshIsRefused(string setting, string? value, HttpStatusCode expected)
+	[InlineData("Sellenix:MasterThumbprint", "0000", false, HttpStatusCode.Unauthorized)]
+	[InlineData("Sellenix:Password", "wrong-password", true, HttpStatusCode.Unauthorized)]
+	// a password that is not protected fails to unprotect, which the error controller answers with a problem
+	[InlineData("Sellenix:Password", "not protected", false, HttpStatusCode.InternalServerError)]
+	public async Task FailedRefreshIsRefused(string setting, string value, bool protect, HttpStatusCode expected)
 	{
 		var kept = standIn.Configuration[setting];
 		standIn.Configuration["Sellenix:ServerTicket"] = null;
-		// a password that is not protected fails to unprotect, which the error controller answers with a problem
-		standIn.Configuration[setting] = setting.EndsWith("Password") && value != null ? standIn.Protect(value) : value ?? "not protected";
+		standIn.Configuration[setting] = protect ? standIn.Protect(value) : value;
 		try
 		{
 			Assert.Equal(expected, (await Post("/Sessions")).status);
