@@ -34,6 +34,8 @@ public sealed class ExternalApiService(StandInData data, string thumbprint, Text
 				throw Fault(GenericFaultStatus.Unauthorized, "Unauthorized");
 			if (ticketState == "expired")
 				throw Fault(GenericFaultStatus.Expired, "Ticket expired");
+			if (ticketState == "valid")
+				Thread.Sleep(data.ResponseDelay);
 			using var body = request.GetReaderAtBodyContents();
 			body.ReadStartElement(operation, Namespace);
 			var result = Answer(operation, body);
@@ -56,8 +58,6 @@ public sealed class ExternalApiService(StandInData data, string thumbprint, Text
 
 	object? Answer(string operation, XmlDictionaryReader body)
 	{
-		if (!NoTicketOperations.Contains(operation) && data.ResponseDelay > TimeSpan.Zero)
-			Thread.Sleep(data.ResponseDelay);
 		switch (operation)
 		{
 			case "GetThumbprint":
@@ -80,16 +80,16 @@ public sealed class ExternalApiService(StandInData data, string thumbprint, Text
 				return data.Users;
 			case "GetClients":
 				return data.Clients;
-			case "GetAppStatistics":
-				return InRange(data.AppStatistics, Read<QueryObjectDto?>(body, "query"), statistics => statistics.TimeOfDay).ToList();
-			case "GetUrlStatistics":
-				return InRange(data.UrlStatistics, Read<QueryObjectDto?>(body, "query"), statistics => statistics.TimeOfDay).ToList();
-			case "GetUserProductivity":
-				return InRange(data.UserProductivity, Read<QueryObjectDto?>(body, "query"), productivity => productivity.Date.DateTime).ToList();
 		}
 		var query = Read<QueryObjectDto?>(body, "query");
 		switch (operation)
 		{
+			case "GetAppStatistics":
+				return InRange(data.AppStatistics, query, statistics => statistics.TimeOfDay).ToList();
+			case "GetUrlStatistics":
+				return InRange(data.UrlStatistics, query, statistics => statistics.TimeOfDay).ToList();
+			case "GetUserProductivity":
+				return InRange(data.UserProductivity, query, productivity => productivity.Date.DateTime).ToList();
 			case "GetSessions":
 				var sessions = Page(InRange(data.Sessions, query, session => session.LoginDate), query, session => session.SessionId, out var afterSessionId);
 				return new SessionResultDto { Sessions = [.. sessions], AfterSessionId = (int?)afterSessionId };
