@@ -58,8 +58,25 @@ public class SessionProductivityTests(StandInFixture standIn)
 		}
 	}
 
+	[Fact]
+	public async Task ServerWhoseCertificateIsNotTheMasterThumbprintIsNotAsked()
+	{
+		var kept = standIn.Configuration["Sellenix:MasterThumbprint"];
+		standIn.Configuration["Sellenix:MasterThumbprint"] = "0000";
+		try
+		{
+			var (status, _, log) = await Post("/Sessions");
+
+			Assert.Equal(HttpStatusCode.InternalServerError, status);
+			Assert.Equal("", log);
+		}
+		finally
+		{
+			standIn.Configuration["Sellenix:MasterThumbprint"] = kept;
+		}
+	}
+
 	[Theory]
-	[InlineData("Sellenix:MasterThumbprint", "0000", false, HttpStatusCode.Unauthorized)]
 	[InlineData("Sellenix:Password", "wrong-password", true, HttpStatusCode.Unauthorized)]
 	// a password that is not protected fails to unprotect, which the error controller answers with a problem
 	[InlineData("Sellenix:Password", "not protected", false, HttpStatusCode.InternalServerError)]

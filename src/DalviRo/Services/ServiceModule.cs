@@ -21,7 +21,7 @@ namespace DalviRo.Services
         {
             builder.Register(x => new ExternalApiProviderClient(ServiceUtils.CreateTcpBinding(),
                         ServiceUtils.CreateEndpoint($"net.tcp://{_server}:22713/ExternalApiInterface.Module/ExternalApiProvider.svc/ExternalApiProvider")))
-                    .OnActivated(x => ServiceUtils.SetupClientEndpoint(x.Instance.Endpoint))
+                    .OnActivated(x => ServiceUtils.SetupClientEndpoint(x.Instance.Endpoint, x.Context.Resolve<IConfiguration>()["Sellenix:MasterThumbprint"]))
                     .OnActivated(x =>
                         {
                             x.Instance.Endpoint.EndpointBehaviors.Add(CreateContextBehavior(x));

@@ -1,7 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
+using System.IdentityModel.Selectors;
 using System.Linq;
 using System.Security;
 using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -79,7 +81,7 @@ namespace DalviRo.Services
             return new EndpointAddress(new Uri(serviceUrl), new DnsEndpointIdentity("ServerEndpoint"));
         }
 
-        public static void SetupClientEndpoint(ServiceEndpoint endpoint)
+        public static void SetupClientEndpoint(ServiceEndpoint endpoint, string? serverThumbprint)
         {
             foreach (var operation in endpoint.Contract.Operations)
             {
@@ -91,7 +93,27 @@ namespace DalviRo.Services
             }
 
             var credentials = endpoint.EndpointBehaviors.OfType<ClientCredentials>().Single();
-            credentials.ServiceCertificate.Authentication.CertificateValidationMode = X509CertificateValidationMode.None;
+            credentials.ServiceCertificate.Authentication.CertificateValidationMode = X509CertificateValidationMode.Custom;
+            credentials.ServiceCertificate.Authentication.CustomCertificateValidator = new ServerCertificateValidator(serverThumbprint);
+        }
+
+        /// <summary>
+        /// Trusts the server's certificate only when it has the configured master thumbprint.
+        /// </summary>
+        private class ServerCertificateValidator : X509CertificateValidator
+        {
+            private readonly string? _thumbprint;
+
+            public ServerCertificateValidator(string? thumbprint)
+            {
+                _thumbprint = thumbprint;
+            }
+
+            public override void Validate(X509Certificate2 certificate)
+            {
+                if (!string.Equals(certificate.Thumbprint, _thumbprint, StringComparison.OrdinalIgnoreCase))
+                    throw new SecurityNegotiationException("The server's certificate is not the configured master thumbprint");
+            }
         }
     }
 }
