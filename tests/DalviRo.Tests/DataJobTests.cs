@@ -140,21 +140,28 @@ public class DataJobTests(StandInFixture standIn)
 		Assert.Matches(@"\(\d+\) D\.C\.BaseApiController`1\.OnFaultExceptionAsync: StartDate is after EndDate", output.ToString());
 	}
 
-	[Fact]
-	public async Task CancellationTokenReachesTheServerAndADroppedRequestCancelsIt()
+	[Theory]
+	[InlineData(false)]
+	// a cancel call that fails, here on a dropped connection, leaves the back end running
+	[InlineData(true)]
+	public async Task CancellationTokenReachesTheServerAndADroppedRequestCancelsIt(bool dropCancelConnection)
 	{
 		var mark = standIn.Log.Length;
 		standIn.Data.ResponseDelay = TimeSpan.FromSeconds(3);
+		standIn.DropCancelConnections = dropCancelConnection;
 		try
 		{
 			await Assert.ThrowsAnyAsync<OperationCanceledException>(() => _client.GetAsync("/Client", new CancellationTokenSource(TimeSpan.FromSeconds(1)).Token));
+			for (var wait = 0; wait < 50 && !standIn.Log[mark..].Contains("cancelled"); wait++)
+				await Task.Delay(100);
+			await Task.Delay(500);
 		}
 		finally
 		{
 			standIn.Data.ResponseDelay = TimeSpan.Zero;
+			standIn.DropCancelConnections = false;
 		}
-		for (var wait = 0; wait < 50 && !standIn.Log[mark..].Contains("cancelled"); wait++)
-			await Task.Delay(100);
+		Assert.Equal(HttpStatusCode.OK, (await _client.GetAsync("/User")).StatusCode);
 
 		var log = standIn.Log[mark..];
 		var token = Regex.Match(log, "created token=(\\w+) tag=/Client").Groups[1].Value;

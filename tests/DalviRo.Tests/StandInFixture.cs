@@ -20,11 +20,20 @@ public sealed class StandInFixture : IDisposable
 	public StandInData Data { get; } = StandInData.Load(Path.Combine(AppContext.BaseDirectory, "testdata.json"));
 	public WebApplicationFactory<Program> Factory { get; }
 	public IConfiguration Configuration => Factory.Services.GetRequiredService<IConfiguration>();
+	/// <summary>
+	/// Whether the stand-in drops the connection instead of answering a CancelRequest.
+	/// </summary>
+	public bool DropCancelConnections { get; set; }
 
 	public StandInFixture()
 	{
 		_syncLog = TextWriter.Synchronized(_log);
-		_server.Start(new ExternalApiService(Data, _server.Certificate.Thumbprint, _syncLog).Handle);
+		var service = new ExternalApiService(Data, _server.Certificate.Thumbprint, _syncLog);
+		_server.Start(request =>
+		{
+			var reply = service.Handle(request);
+			return DropCancelConnections && request.Headers.Action.EndsWith("/CancelRequest") ? throw new IOException("connection dropped") : reply;
+		});
 		Factory = CreateBackEnd(new()
 		{
 			["Sellenix:Server"] = "localhost",

@@ -24,7 +24,17 @@ namespace DalviRo.Filters
                 {
                     var cancellationTokenKey = await _externalApiProvider.CreateCancellationTokenAsync(context.HttpContext.Request.Path.ToString());
                     context.HttpContext.Items[ServiceHeaderNames.HeaderTokenName] = cancellationTokenKey;
-                    cancellationToken.Register(async () => await _externalApiProvider.CancelRequestAsync(cancellationTokenKey, context.HttpContext.Request.Path.ToString()));
+                    cancellationToken.Register(async () =>
+                    {
+                        // the caller is gone: a cancel call that fails has no one to answer
+                        try
+                        {
+                            await _externalApiProvider.CancelRequestAsync(cancellationTokenKey, context.HttpContext.Request.Path.ToString());
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    });
                 }
             }
 
