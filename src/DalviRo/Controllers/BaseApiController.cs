@@ -150,7 +150,7 @@ public class BaseApiController<TController> : ControllerBase
 			// The ticket is placed in the Sid claim of a new principal typed "InstallKey",
 			// replacing the current request's user.
 			var tokenClaim = new Claim(ClaimTypes.Sid, result.Ticket);
-			var installKeyIdentity = new ClaimsPrincipal(new ClaimsIdentity(new List<Claim> { tokenClaim }, "InstallKey"));
+			var installKeyIdentity = new ClaimsPrincipal(new ClaimsIdentity(new List<Claim> { tokenClaim }, AuthorizeInstallKeyAsyncFilter.InstallKeyHeaderName));
 			HttpContext.User = installKeyIdentity;
 
 			// set and store

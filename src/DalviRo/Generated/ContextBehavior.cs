@@ -1,6 +1,7 @@
 using Autofac;
 using Microsoft.AspNetCore.Http;
 using System.Linq;
+using System.Security.Claims;
 
 namespace DalviRo.Generated
 {
@@ -20,7 +21,7 @@ namespace DalviRo.Generated
             using var scope = _scope.BeginLifetimeScope();
 
             var httpContextAccessor = scope.Resolve<IHttpContextAccessor>();
-            var claim = httpContextAccessor.HttpContext.User.Claims.FirstOrDefault(x => x.Type == @"http://schemas.xmlsoap.org/ws/2005/05/identity/claims/sid");
+            var claim = httpContextAccessor.HttpContext.User.Claims.FirstOrDefault(x => x.Type == ClaimTypes.Sid);
 
             return claim?.Value;
         }
