@@ -79,7 +79,6 @@ public class BaseApiController<TController> : ControllerBase
 				// the ticket before the single retry, and any other fault is logged and the retry
 				// still runs.
 				await OnFaultExceptionAsync(ex);
-				return;
 			});
 	}
 
@@ -144,7 +143,7 @@ public class BaseApiController<TController> : ControllerBase
 			});
 
 			// if ticket is empty, authentication failed
-			if ((string.IsNullOrEmpty(result.Ticket)))
+			if (string.IsNullOrEmpty(result.Ticket))
 				return StatusCode(StatusCodes.Status401Unauthorized);
 
 			// The ticket is placed in the Sid claim of a new principal typed "InstallKey",

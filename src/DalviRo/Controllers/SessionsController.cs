@@ -64,12 +64,7 @@ public class SessionsController : BaseApiController<SessionsController>
 
 		// The retry policy is used here only: one GenericFault triggers a ticket refresh and a
 		// second attempt, and a second fault propagates.
-		SessionProductivityResultDto results;
-		results = await _retryPolicy.ExecuteAsync(async () =>
-		{
-			var results = await _externalApiProvider.GetSessionsProductivityAsync(query);
-			return results;
-		});
+		var results = await _retryPolicy.ExecuteAsync(() => _externalApiProvider.GetSessionsProductivityAsync(query));
 
 		var response = _mapper.Map<SessionsProductivityResponse>(results);
 		// Sessions are mapped item by item after the outer mapping, overwriting whatever that

@@ -58,7 +58,7 @@ namespace DalviRo.Generated
             {
                 var value = valueGenerator.Invoke(request);
                 if (value != null)
-                    request.Headers.Add(MessageHeader.CreateHeader(HeaderName, System.String.Empty, value));
+                    request.Headers.Add(MessageHeader.CreateHeader(HeaderName, string.Empty, value));
                 return null;
             }
         }

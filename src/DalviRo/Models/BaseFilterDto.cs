@@ -2,12 +2,6 @@ namespace DalviRo.Models
 {
     public class BaseFilterDto
     {
-        public BaseFilterDto()
-        {
-            Start = default;
-            End = default;
-        }
-
         public DateTime? Start { get; set; }
 
         public DateTime? End { get; set; }

@@ -33,18 +33,12 @@ namespace DalviRo.Services
 
         private static ContextBehavior CreateContextBehavior(IActivatedEventArgs<object> x)
         {
-            var scope = x.Context.Resolve<ILifetimeScope>();
-            var contextBehavior = new ContextBehavior(scope);
-
-            return contextBehavior;
+            return new ContextBehavior(x.Context.Resolve<ILifetimeScope>());
         }
 
         private static CancellationContextBehavior CreateCancellationContextBehavior(IActivatedEventArgs<object> x)
         {
-            var scope = x.Context.Resolve<ILifetimeScope>();
-            var contextBehavior = new CancellationContextBehavior(scope);
-
-            return contextBehavior;
+            return new CancellationContextBehavior(x.Context.Resolve<ILifetimeScope>());
         }
     }
 }

@@ -16,7 +16,7 @@ namespace DalviRo.Services
     {
         public static NetTcpBinding CreateTcpBinding(TransferMode mode = TransferMode.Buffered, TcpClientCredentialType clientCredentialType = TcpClientCredentialType.None)
         {
-            var endpointServiceBinding = new NetTcpBinding
+            return new NetTcpBinding
             {
                 MaxReceivedMessageSize = int.MaxValue,
                 MaxBufferSize = int.MaxValue,
@@ -35,8 +35,6 @@ namespace DalviRo.Services
                 },
                 TransferMode = mode
             };
-
-            return endpointServiceBinding;
         }
 
         public static Binding CreateDuplexTcpBinding()
