@@ -124,20 +124,20 @@ public class BaseApiController<TController> : ControllerBase
 		try
 		{
 			// compare master thumbprint
-			var myServerThumbprint = _configuration["Sellenix:MasterThumbprint"];
+			var masterThumbprint = _configuration["Sellenix:MasterThumbprint"];
 			// The server's thumbprint must equal the configured master thumbprint before
 			// credentials are sent, so a mismatch stops the login with 401.
 			var thumbprintResult = await _externalApiProvider.GetThumbprintAsync();
 
 			// A missing configured thumbprint fails this comparison unless the server also returns
 			// null.
-			if (myServerThumbprint != thumbprintResult)
+			if (masterThumbprint != thumbprintResult)
 				return StatusCode(StatusCodes.Status401Unauthorized);
 
 			// get ticket from external api
 			var result = await _externalApiProvider.AuthenticateAsync(new LoginRequestDto
 			{
-				Ip = Request?.HttpContext?.Connection?.RemoteIpAddress?.ToString(),
+				Ip = HttpContext.Connection.RemoteIpAddress?.ToString(),
 				Username = _configuration["Sellenix:Username"],
 				Password = protector.Unprotect(_configuration["Sellenix:Password"])
 			});
@@ -149,8 +149,8 @@ public class BaseApiController<TController> : ControllerBase
 			// The ticket is placed in the Sid claim of a new principal typed "InstallKey",
 			// replacing the current request's user.
 			var tokenClaim = new Claim(ClaimTypes.Sid, result.Ticket);
-			var installKeyIdentity = new ClaimsPrincipal(new ClaimsIdentity(new List<Claim> { tokenClaim }, AuthorizeInstallKeyAsyncFilter.InstallKeyHeaderName));
-			HttpContext.User = installKeyIdentity;
+			var installKeyPrincipal = new ClaimsPrincipal(new ClaimsIdentity(new List<Claim> { tokenClaim }, AuthorizeInstallKeyAsyncFilter.InstallKeyHeaderName));
+			HttpContext.User = installKeyPrincipal;
 
 			// set and store
 			_configuration["Sellenix:ServerTicket"] = protector.Protect(result.Ticket);

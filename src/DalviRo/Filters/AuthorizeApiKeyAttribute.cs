@@ -31,7 +31,7 @@ namespace DalviRo.Filters {
                         new ApiKeyLoginRequestDto() {
                            ServiceRegistrationToken = _configuration["Sellenix:UserName"],
                             ApiKey = apiKeyValue,
-                            Ip = context.HttpContext.Request?.HttpContext?.Connection?.RemoteIpAddress?.ToString()
+                            Ip = context.HttpContext.Connection.RemoteIpAddress?.ToString()
                         });
                     if (!string.IsNullOrEmpty(apiLoginResult.Ticket))
                     {

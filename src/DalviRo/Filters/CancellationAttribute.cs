@@ -18,9 +18,9 @@ namespace DalviRo.Filters
 
         public async Task OnActionExecutionAsync(ActionExecutingContext context, ActionExecutionDelegate next)
         {
-            foreach (var par in context.ActionArguments.Values)
+            foreach (var argument in context.ActionArguments.Values)
             {
-                if (par is CancellationToken cancellationToken)
+                if (argument is CancellationToken cancellationToken)
                 {
                     var cancellationTokenKey = await _externalApiProvider.CreateCancellationTokenAsync(context.HttpContext.Request.Path.ToString());
                     context.HttpContext.Items[ServiceHeaderNames.HeaderTokenName] = cancellationTokenKey;
