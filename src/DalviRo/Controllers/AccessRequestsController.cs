@@ -16,10 +16,10 @@ namespace DalviRo.Controllers;
 public class AccessRequestsController : BaseApiController<AccessRequestsController>
 {
 	/// <summary>
-	/// Constructor of EndpointAccessRequestsController where initial instance are set.
+	/// Constructor of AccessRequestsController where initial instance are set.
 	/// </summary>
-	/// <param name="logger">Logger of EndpointAccessRequestsController.</param>
-	/// <param name="configuration">Configuration with key/value props of EndpointAccessRequestsController.</param>
+	/// <param name="logger">Logger of AccessRequestsController.</param>
+	/// <param name="configuration">Configuration with key/value props of AccessRequestsController.</param>
 	/// <param name="dataProtectionProvider">Provider for decoding encoded processed by dataprotection.</param>
 	/// <param name="externalApiProvider">Provider for API actions.</param>
 	/// <param name="mapper">Mapper instance.</param>

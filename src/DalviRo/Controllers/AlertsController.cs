@@ -16,10 +16,10 @@ namespace DalviRo.Controllers;
 public class AlertsController : BaseApiController<AlertsController>
 {
 	/// <summary>
-	/// Constructor of Alert Controller where initial instance are set.
+	/// Constructor of AlertsController where initial instance are set.
 	/// </summary>
-	/// <param name="logger">Logger of AlertController.</param>
-	/// <param name="configuration">Configuration with key/value props of AlertController.</param>
+	/// <param name="logger">Logger of AlertsController.</param>
+	/// <param name="configuration">Configuration with key/value props of AlertsController.</param>
 	/// <param name="dataProtectionProvider">Provider for decoding encoded processed by dataprotection.</param>
 	/// <param name="externalApiProvider">Provider for API actions.</param>
 	/// <param name="mapper">Mapper instance.</param>

@@ -17,10 +17,10 @@ namespace DalviRo.Controllers;
 public class ClientController : BaseApiController<ClientController>
 {
 	/// <summary>
-	/// Constructor of ClientType Controller where initial instance are set.
+	/// Constructor of ClientController where initial instance are set.
 	/// </summary>
-	/// <param name="logger">Logger of ClientTypeController.</param>
-	/// <param name="configuration">Configuration with key/value props of ClientTyper Controller.</param>
+	/// <param name="logger">Logger of ClientController.</param>
+	/// <param name="configuration">Configuration with key/value props of ClientController.</param>
 	/// <param name="dataProtectionProvider">Provider for decoding encoded processed by dataprotection.</param>
 	/// <param name="externalApiProvider">Provider for API actions.</param>
 	/// <param name="mapper">Mapper instance.</param>

@@ -15,7 +15,7 @@ namespace DalviRo.Controllers;
 public class ErrorController : BaseApiController<ErrorController>
 {
 	/// <summary>
-	/// Constructor of Error Controller where initial instance are set.
+	/// Constructor of ErrorController where initial instance are set.
 	/// </summary>
 	/// <param name="logger">Logger of ErrorController.</param>
 	/// <param name="configuration">Configuration with key/value props of ErrorController.</param>

@@ -19,10 +19,10 @@ namespace DalviRo.Controllers;
 public class SessionsController : BaseApiController<SessionsController>
 {
 	/// <summary>
-	/// Constructor of SessionController where initial instance are set.
+	/// Constructor of SessionsController where initial instance are set.
 	/// </summary>
-	/// <param name="logger">Logger of SessionController.</param>
-	/// <param name="configuration">Configuration with key/value props of SessionController.</param>
+	/// <param name="logger">Logger of SessionsController.</param>
+	/// <param name="configuration">Configuration with key/value props of SessionsController.</param>
 	/// <param name="dataProtectionProvider">Provider for decoding encoded processed by dataprotection.</param>
 	/// <param name="externalApiProvider">Provider for API actions.</param>
 	/// <param name="mapper">Mapper instance.</param>
